@@ -63,7 +63,7 @@ namespace Renviren
             int readTimeoutMilliseconds = 1000;
             // Promiscuous mode also receives frames addressed to other hosts. The read timeout is
             // 1000 ms.
-            device.Open(DeviceMode.Promiscuous, readTimeoutMilliseconds);
+            device.Open(DeviceModes.Promiscuous, readTimeoutMilliseconds);
 
             Console.WriteLine("パケットキャプチャ開始。Ctrl+Cで停止");
             device.StartCapture();
@@ -72,9 +72,9 @@ namespace Renviren
         /// Runs on the SharpPcap capture thread, not the UI thread. It hands results to DoWork only
         /// through the shared fields and flg6, flg7 and flg8.
         /// </summary>
-        private void OnPacketArrival(object sender, CaptureEventArgs e)
+        private void OnPacketArrival(object sender, PacketCapture e)
         {
-            var rawPacket = e.Packet;
+            var rawPacket = e.GetPacket();
             var packet = Packet.ParsePacket(rawPacket.LinkLayerType, rawPacket.Data);
 
             var ipPacket = packet.Extract<IPPacket>();

@@ -20,7 +20,6 @@ using PacketDotNet;
 using GMap.NET;
 using GMap.NET.MapProviders;
 using GMap.NET.WindowsForms.Markers;
-using GMap.NET.WindowsForms.ToolTips;
 
 namespace HackCheckApps.Logs
 {

@@ -19,7 +19,6 @@ using PacketDotNet;
 using GMap.NET;
 using GMap.NET.MapProviders;
 using GMap.NET.WindowsForms.Markers;
-using GMap.NET.WindowsForms.ToolTips;
 using HackLogChecks.Wifis;
 using HackCheckApps.Logs;
 
@@ -40,10 +39,10 @@ namespace HackCheckApps.RealTimes
             // 外部サービスからIPを取得
             using (WebClient client = new WebClient())
             {
-                // The address comes from an external web service, so it is the address the outside
-                // world sees, not a local interface address. The call blocks on the network, and
-                // any failure leaves here as a WebException.
-                ipInstance = client.DownloadString("https://ipinfo.io/ip");
+                // The address comes from an external web service (IPINFO_URL, where it is set), so
+                // it is the address the outside world sees, not a local interface address. The
+                // call blocks on the network, and any failure leaves here as a WebException.
+                ipInstance = client.DownloadString(Environment.GetEnvironmentVariable("IPINFO_URL") ?? "https://ipinfo.io/ip");
             }
 
             // IPアドレスを返す

@@ -23,7 +23,6 @@ using static HackLogChecks.Wifis.WifiInfo;
 using static HackCheckApps.Logs.LogMethods;
 using GMap.NET.WindowsForms;
 using GMap.NET.WindowsForms.Markers;
-using GMap.NET.WindowsForms.ToolTips;
 
 namespace HackLogChecks.Wifis
 {
@@ -42,8 +41,8 @@ namespace HackLogChecks.Wifis
         {
             NativeWifi.WlanClient wlanClient = new WlanClient();  //ローカルWi-fi情報取得クラス
 
-            // Reassigned for each network, not appended, so the result holds only the last network
-            // visited; it stays empty when there is no interface or no visible network.
+            // Each network is appended; it stays empty when there is no interface or no visible
+            // network.
             string text1 = "";
 
             //WLANインターフェースの数だけ反復
@@ -69,7 +68,7 @@ namespace HackLogChecks.Wifis
                     Console.WriteLine("信号強度:" + signalQuali);      //信号強度
 
                     //Wi-Fi情報文字列をテキストに渡す
-                    text1 = ("SSID: " + ssid + "認証方式: " + authAlgorith + "暗号化方式: " + chiperAlgorithm + "信号強度:" + signalQuali);
+                    text1 += ("SSID: " + ssid + "認証方式: " + authAlgorith + "暗号化方式: " + chiperAlgorithm + "信号強度:" + signalQuali + Environment.NewLine);
 
                 }
 
