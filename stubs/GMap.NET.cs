@@ -47,7 +47,7 @@ namespace GMap.NET.WindowsForms
     public abstract class GMapMarker
     {
         protected GMapMarker(PointLatLng position) { Position = position; }
-        public PointLatLng Position { get; set; }
+        public PointLatLng Position { get; }
     }
 
     public class GMapOverlay

@@ -163,8 +163,8 @@ namespace Renviren.Tests
         /// </summary>
         private static MainForm Arrive(Packet transport, string src, string dst)
         {
-            var device = (ICaptureDevice)Ui.Run(() => CaptureDeviceList.Instance[0]);
             _ = Ui.Main;
+            var device = CaptureDeviceList.Instance[0];
             var ip = new IPv4Packet(IPAddress.Parse(src), IPAddress.Parse(dst)) { PayloadPacket = transport };
             byte[] frame = device.LinkType == LinkLayers.Ethernet
                 ? new EthernetPacket(PhysicalAddress.None, PhysicalAddress.None, EthernetType.IPv4) { PayloadPacket = ip }.Bytes

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using Renviren;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -95,8 +94,8 @@ namespace Renviren.Tests
                 Form[] open;
                 try { open = Application.OpenForms.Cast<Form>().ToArray(); }
                 catch (InvalidOperationException) { continue; }
-                // Only a shown box: its modal loop has begun, and ending it gives the other forms
-                // back their Enabled.
+                // Only a shown box, whose modal loop has begun: a close before that is lost, so it
+                // is sent again at each turn until the box is gone.
                 foreach (Form box in open.Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible))
                 {
                     if (seen.Add(box)) lock (boxes) boxes.Add((string)Field(box, "msgbox_text"));

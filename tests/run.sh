@@ -10,4 +10,4 @@ ip netns add $ns 2>/dev/null || true
 ip netns exec $ns ip link set lo up
 ip netns exec $ns python3 stubs/ipinfo.py 8765 81.2.69.160 &
 trap 'kill $!' EXIT
-IPINFO_URL=http://127.0.0.1:8765/ip ip netns exec $ns xvfb-run -a dotnet test tests --no-build "$@"
+IPINFO_URL=http://127.0.0.1:8765/ip MONO_THREADS_SUSPEND=coop ip netns exec $ns xvfb-run -a dotnet test tests --no-build "$@"
