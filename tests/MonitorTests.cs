@@ -38,7 +38,7 @@ namespace Renviren.Tests
             var listener = new TcpListener(IPAddress.Loopback, 4444);
             listener.Start();
             var clients = new List<TcpClient>();
-            Ui.Click(form, "RealTimeCheckButton");
+            var worker = StartMonitor();
             try
             {
                 // Each packet, Mono's own loopback wake-ups too, resets the last one's flags, so a
@@ -59,7 +59,6 @@ namespace Renviren.Tests
                 Ui.Click(form, "RealTimeCheckStopButton");
                 clients.ForEach(c => c.Close());
                 listener.Stop();
-                var worker = (BackgroundWorker)Ui.Field(form, "MainFormBackgroundWorker");
                 Ui.WaitFor(() => !worker.IsBusy, "the loop to end");
             }
         }
@@ -67,9 +66,7 @@ namespace Renviren.Tests
         [Fact]
         public void Stop_ends_the_loop()
         {
-            var worker = (BackgroundWorker)Ui.Field(Ui.Main, "MainFormBackgroundWorker");
-            Ui.Click(Ui.Main, "RealTimeCheckButton");
-            Assert.True(worker.IsBusy);
+            var worker = StartMonitor();
             Ui.Click(Ui.Main, "RealTimeCheckStopButton");
             Ui.WaitFor(() => !worker.IsBusy, "the loop to end");
         }
@@ -77,8 +74,7 @@ namespace Renviren.Tests
         [Fact]
         public void LogCheck_cancels_the_monitor_and_the_log_window_loads_the_file()
         {
-            var worker = (BackgroundWorker)Ui.Field(Ui.Main, "MainFormBackgroundWorker");
-            Ui.Click(Ui.Main, "RealTimeCheckButton");
+            var worker = StartMonitor();
             int before = Ui.Boxes.Count(b => b == "監視がキャンセルしました");
             Ui.Click(Ui.Main, "LogCheckButton");
             Ui.WaitFor(() => !worker.IsBusy, "the loop to end");
@@ -154,6 +150,17 @@ namespace Renviren.Tests
         {
             var form = Arrive(new UdpPacket(40000, 4444), "185.1.2.3", "10.0.0.2");
             Assert.False((bool)Ui.Field(form, "flg6") || (bool)Ui.Field(form, "flg7") || (bool)Ui.Field(form, "flg8"));
+        }
+
+        /// <summary>監視開始, then its "監視開始" box closed, as a user does before anything else.</summary>
+        private static BackgroundWorker StartMonitor()
+        {
+            int shown = Ui.Boxes.Count(b => b == "監視開始");
+            Ui.Click(Ui.Main, "RealTimeCheckButton");
+            Ui.WaitFor(() => Ui.Boxes.Count(b => b == "監視開始") > shown, "the 監視開始 box");
+            var worker = (BackgroundWorker)Ui.Field(Ui.Main, "MainFormBackgroundWorker");
+            Assert.True(worker.IsBusy);
+            return worker;
         }
 
         /// <summary>

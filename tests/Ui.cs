@@ -94,9 +94,9 @@ namespace Renviren.Tests
                 Form[] open;
                 try { open = Application.OpenForms.Cast<Form>().ToArray(); }
                 catch (InvalidOperationException) { continue; }
-                // Only a shown box, whose modal loop has begun: a close before that is lost, so it
-                // is sent again at each turn until the box is gone.
-                foreach (Form box in open.Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible))
+                // A close that comes before the box's modal loop is lost, so it is sent again at
+                // each turn until the box is gone.
+                foreach (Form box in open.Where(f => f.GetType().Name == "MessageBoxForm"))
                 {
                     if (seen.Add(box)) lock (boxes) boxes.Add((string)Field(box, "msgbox_text"));
                     try { box.BeginInvoke((Action)box.Close); }
