@@ -38,11 +38,15 @@ namespace Renviren.Tests
             var listener = new TcpListener(IPAddress.Loopback, 4444);
             listener.Start();
             var clients = new List<TcpClient>();
-            var worker = StartMonitor();
+            // As under a debugger on Windows: a box shown with the form as owner from another
+            // thread than the form's throws.
+            Control.CheckForIllegalCrossThreadCalls = true;
+            BackgroundWorker worker = null;
             try
             {
-                // Each packet, Mono's own loopback wake-ups too, resets the last one's flags, so a
-                // new connection is made until one's warning reaches the loop.
+                worker = StartMonitor();
+                // A packet that comes while an earlier alert is still pending is skipped, so a new
+                // connection is made until one's warning reaches the loop.
                 string warning = "[警告] 不審な通信検出: 127.0.0.1 → 127.0.0.1:4444";
                 Ui.WaitFor(() =>
                 {
@@ -56,10 +60,11 @@ namespace Renviren.Tests
             }
             finally
             {
+                Control.CheckForIllegalCrossThreadCalls = false;
                 Ui.Click(form, "RealTimeCheckStopButton");
                 clients.ForEach(c => c.Close());
                 listener.Stop();
-                Ui.WaitFor(() => !worker.IsBusy, "the loop to end");
+                Ui.WaitFor(() => worker == null || !worker.IsBusy, "the loop to end");
             }
         }
 
@@ -84,12 +89,12 @@ namespace Renviren.Tests
             var logForm = Ui.OpenForm<LogForm>();
             var text = (RichTextBox)Ui.Field(logForm, "LogViewTextBox");
             File.WriteAllText(Ui.LogFile, "line one" + NL);
-            Ui.Click(logForm, "RefreshButton");
+            Ui.Elsewhere(() => Ui.Click(logForm, "RefreshButton"));
             Assert.Equal("line one" + NL, Ui.Run(() => text.Text));
             Assert.Equal("更新成功しました", Ui.Boxes.Last());
 
             File.Delete(Ui.LogFile);
-            Ui.Click(logForm, "RefreshButton");
+            Ui.Elsewhere(() => Ui.Click(logForm, "RefreshButton"));
             Assert.True(File.Exists(Ui.LogFile));
             Assert.Equal("ログファイルが見つかりません。", Ui.Boxes.Last());
 
@@ -119,7 +124,7 @@ namespace Renviren.Tests
         {
             string folder = Path.GetDirectoryName(Ui.LogFile);
             if (Directory.Exists(folder)) Directory.Delete(folder, true);
-            LogMethods.LogWrite("one");
+            Ui.Elsewhere(() => LogMethods.LogWrite("one"));
             LogMethods.LogWrite("two");
             Assert.Equal("one" + NL + "two" + NL, File.ReadAllText(Ui.LogFile));
 
@@ -140,7 +145,7 @@ namespace Renviren.Tests
         public void A_TCP_packet_is_flagged_by_a_prefix_at_the_start_or_a_listed_destination_port(string src, string dst, int port, bool flagged)
         {
             var form = Arrive(new TcpPacket(40000, (ushort)port), src, dst);
-            Assert.True((bool)Ui.Field(form, "flg7") && (bool)Ui.Field(form, "flg8"));
+            Assert.Equal(flagged, (bool)Ui.Field(form, "flg7") && (bool)Ui.Field(form, "flg8"));
             Assert.Equal(flagged, (bool)Ui.Field(form, "flg6"));
             Assert.Equal(flagged, ((string)Ui.Field(form, "logmessage")).StartsWith($"[警告] 不審な通信検出: {src} → {dst}:{port}"));
         }
@@ -150,6 +155,16 @@ namespace Renviren.Tests
         {
             var form = Arrive(new UdpPacket(40000, 4444), "185.1.2.3", "10.0.0.2");
             Assert.False((bool)Ui.Field(form, "flg6") || (bool)Ui.Field(form, "flg7") || (bool)Ui.Field(form, "flg8"));
+        }
+
+        [Fact]
+        public void While_monitoring_a_packet_that_comes_with_an_alert_pending_leaves_it()
+        {
+            var form = Arrive(new TcpPacket(40000, 4444), "10.0.0.1", "10.0.0.2", monitoring: true);
+            Arrive(new TcpPacket(40000, 80), "10.0.0.3", "10.0.0.4", form);
+            Assert.True((bool)Ui.Field(form, "flg6") && (bool)Ui.Field(form, "flg7") && (bool)Ui.Field(form, "flg8"));
+            Assert.Equal("10.0.0.1", Ui.Field(form, "srcIp"));
+            Assert.StartsWith("[警告] 不審な通信検出: 10.0.0.1 → 10.0.0.2:4444", (string)Ui.Field(form, "logmessage"));
         }
 
         /// <summary>監視開始, then its "監視開始" box closed, as a user does before anything else.</summary>
@@ -165,10 +180,10 @@ namespace Renviren.Tests
 
         /// <summary>
         /// Hands one packet, framed for the link type of the device the program captures on, to
-        /// MainForm.OnPacketArrival of a form that captures nothing, so no live packet can reset
-        /// its flags.
+        /// MainForm.OnPacketArrival of a form that captures nothing (a new one unless given), so no
+        /// live packet can reset its flags.
         /// </summary>
-        private static MainForm Arrive(Packet transport, string src, string dst)
+        private static MainForm Arrive(Packet transport, string src, string dst, MainForm form = null, bool monitoring = false)
         {
             _ = Ui.Main;
             var device = CaptureDeviceList.Instance[0];
@@ -176,8 +191,12 @@ namespace Renviren.Tests
             byte[] frame = device.LinkType == LinkLayers.Ethernet
                 ? new EthernetPacket(PhysicalAddress.None, PhysicalAddress.None, EthernetType.IPv4) { PayloadPacket = ip }.Bytes
                 : new byte[14].Concat(new byte[] { 8, 0 }).Concat(ip.Bytes).ToArray(); // Linux cooked header
-            var form = (MainForm)FormatterServices.GetUninitializedObject(typeof(MainForm));
-            GC.SuppressFinalize(form);
+            if (form == null)
+            {
+                form = (MainForm)FormatterServices.GetUninitializedObject(typeof(MainForm));
+                GC.SuppressFinalize(form);
+                typeof(MainForm).GetField("flg1", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, monitoring);
+            }
             var method = typeof(MainForm).GetMethod("OnPacketArrival", BindingFlags.NonPublic | BindingFlags.Instance);
             var handler = (PacketArrivalEventHandler)Delegate.CreateDelegate(typeof(PacketArrivalEventHandler), form, method);
             handler(device, new PacketCapture(device, new PcapHeader(0, 0, (uint)frame.Length, (uint)frame.Length), frame));

@@ -53,8 +53,11 @@ namespace Renviren.Tests
             Ui.Click(logForm, "MapButton");
             Assert.Equal(new PointLatLng(35.68, 139.76), ShowMap());
 
-            Ui.Run(() => under("緯度").Text = "");
+            // One good and one empty box: the exception, and the map keeps the last point set.
+            Ui.Run(() => { under("経度").Text = "10"; under("緯度").Text = ""; });
             Assert.IsType<FormatException>(Assert.ThrowsAny<Exception>(() => Ui.Click(logForm, "LongLatiSetButton")).GetBaseException());
+            Ui.Click(logForm, "MapButton");
+            Assert.Equal(new PointLatLng(35.68, 139.76), ShowMap());
             Ui.Click(logForm, "ExitButton");
         }
 

@@ -74,6 +74,15 @@ namespace Renviren.Tests
                 Assert.True(DateTime.Now < until, "timed out waiting for " + what);
         }
 
+        /// <summary>Runs an action with an empty folder as the current directory, as from a shortcut.</summary>
+        public static void Elsewhere(Action action)
+        {
+            string here = Directory.GetCurrentDirectory(), there = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.SetCurrentDirectory(Directory.CreateDirectory(there).FullName);
+            try { action(); }
+            finally { Directory.SetCurrentDirectory(here); Directory.Delete(there, true); }
+        }
+
         /// <summary>The log as it is now; the monitor may be appending to it.</summary>
         public static string ReadLog()
         {

@@ -106,10 +106,11 @@ namespace Renviren
         private void LongLatiSetButton_Click(object sender, EventArgs e)
         {
             //緯度経度文字列を取得
-            Latitude = double.Parse(LatitudeTextBox.Text);
-            // Latitude has already been assigned when this line runs, so a bad longitude leaves
-            // the new latitude paired with the old longitude.
+            double latitude = double.Parse(LatitudeTextBox.Text);
+            // Latitude is kept only after the longitude has parsed too, so a bad entry leaves the
+            // old pair as it was.
             Longitude = double.Parse(LongitudeTextBox.Text);
+            Latitude = latitude;
 
             MetroMessageBox.Show(this, "緯度経度セット完了", "完了", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 

@@ -82,8 +82,12 @@ namespace Renviren
             // skipped. UDP is never checked.
             var tcpPacket = packet.Extract<TcpPacket>();
 
-            // Each packet clears the flags left by the previous one, so the worker sees only the
-            // latest packet's state.
+            // While monitoring runs, a packet that arrives with an alert still pending is skipped,
+            // so the fields the worker reads stay those of the alert it shows.
+            if (flg1 && (flg6 || flg7 || flg8))
+            {
+                return;
+            }
             bool flgA = false;
             flg6 = false;
             logmessage = "";
@@ -93,11 +97,8 @@ namespace Renviren
             if(ipPacket != null && tcpPacket != null)
             {
                 srcIp = ipPacket.SourceAddress.ToString();
-                flg7 = true;
                 dstIp = ipPacket.DestinationAddress.ToString();
-                flg8 = true;
                 dstPort = tcpPacket.DestinationPort;
-                flg7 = true;
                 // The patterns are anchored and the dots escaped. For example, "185." matches
                 // 185.x.x.x but not 18.5.x.x or 1185.x.x.x. IPv6 text never matches.
                 string[] suspiciousPrefixes =
@@ -133,6 +134,8 @@ namespace Renviren
                 // logmessage as soon as it sees flg6.
                 if (flgA)
                 {
+                    flg7 = true;
+                    flg8 = true;
                     ipportinfo = $"[警告] 不審な通信検出: {srcIp} → {dstIp}:{dstPort}";
                     geoallinfo = RealTimeCheck.ShowGeoInfo(dstIp);
                     logmessage = ipportinfo + geoallinfo;
@@ -205,12 +208,13 @@ namespace Renviren
         }
 
         /// <summary>
-        /// Runs on a thread pool thread and loops while flg1 is true. Each message box blocks the
-        /// loop until it is closed, and each flag is cleared after its alert.
+        /// Runs on a thread pool thread and loops while flg1 is true. Each message box is shown on
+        /// the UI thread and blocks the loop until it is closed, and each flag is cleared after its
+        /// alert.
         /// </summary>
         private void MainFormBackgroundWorker_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
-            MetroFramework.MetroMessageBox.Show(this, "監視開始", "開始", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            Invoke((Action)(() => MetroFramework.MetroMessageBox.Show(this, "監視開始", "開始", MessageBoxButtons.OK, MessageBoxIcon.Information)));
             if (flg1)
             {
                 while (flg1)
@@ -221,7 +225,7 @@ namespace Renviren
                         geoallinfo2 = RealTimeCheck.ShowGeoInfo(srcIp);
                         allinfo2 = logmessage3 + geoallinfo2;
                         LogMethods.LogWrite(allinfo2);
-                        MetroFramework.MetroMessageBox.Show(this, allinfo2, "警告", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        Invoke((Action)(() => MetroFramework.MetroMessageBox.Show(this, allinfo2, "警告", MessageBoxButtons.OK, MessageBoxIcon.Information)));
                         flg7 = false;
                     }
                     if (flg8)
@@ -230,13 +234,13 @@ namespace Renviren
                         geoallinfo2 = RealTimeCheck.ShowGeoInfo(dstIp);
                         allinfo2 = logmessage3 + geoallinfo2;
                         LogMethods.LogWrite(allinfo2);
-                        MetroFramework.MetroMessageBox.Show(this, allinfo2, "警告", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        Invoke((Action)(() => MetroFramework.MetroMessageBox.Show(this, allinfo2, "警告", MessageBoxButtons.OK, MessageBoxIcon.Information)));
                         flg8 = false;
                     }
                     if (flg6)
                     {
                         LogMethods.LogWrite(logmessage);
-                        MetroFramework.MetroMessageBox.Show(this, logmessage, "警告", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        Invoke((Action)(() => MetroFramework.MetroMessageBox.Show(this, logmessage, "警告", MessageBoxButtons.OK, MessageBoxIcon.Information)));
                         logmessage = "";
                         flg6 = false;
                     }

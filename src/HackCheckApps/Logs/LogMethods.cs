@@ -46,10 +46,9 @@ namespace HackCheckApps.Logs
             // untouched.
             if (_flg1 == true) //受信側の場合
             {
-                string logFilePath1 = Path.Combine(Directory.GetCurrentDirectory(), "LogFolder", "log1.txt");  // ログファイルのパス
-                // The folder test uses the executable's directory, while the file path uses the
-                // current directory; the two agree only when the program runs with its own folder
-                // as the current directory.
+                string logFilePath1 = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "LogFolder", "log1.txt");  // ログファイルのパス
+                // The folder and the file both lie beside the executable, whatever the current
+                // directory is.
                 string LogFolderPath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "LogFolder");  //LogFolderフォルダの定義
 
                 // foldername(フォルダ名）のフォルダが定義したパスに存在したら
@@ -137,9 +136,8 @@ namespace HackCheckApps.Logs
         public static void LogWrite(string logMessage)
         {
             string LogFolderPath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "LogFolder");  //LogFolder(フォルダ名）のフォルダの定義
-            // The same two-base path pair as in LogFormWrite; both must resolve to one folder for
-            // the writes below to land inside it.
-            string logFilePath1 = Path.Combine(Directory.GetCurrentDirectory(), "LogFolder", "log1.txt");  //ログファイル(受信用）の定義
+            // The same paths beside the executable as in LogFormWrite.
+            string logFilePath1 = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "LogFolder", "log1.txt");  //ログファイル(受信用）の定義
 
             // 改行コードを取得
             string newLine = Environment.NewLine;
@@ -150,8 +148,9 @@ namespace HackCheckApps.Logs
                 //ログファイルが存在したら
                 if (File.Exists(logFilePath1) == true)
                 {
-                    // Only the append itself is serialized, while the existence check and file
-                    // creation above run outside the lock. FileShare.ReadWrite lets the viewer
+                    // Only the append itself is serialized; the creation below runs outside the
+                    // lock but opens in append mode, so it never truncates an entry already
+                    // written by another thread. FileShare.ReadWrite lets the viewer
                     // read the file while it is held open here. Append puts the entry at the end,
                     // and WriteLine adds the line break.
                     lock (_logLock)
@@ -173,7 +172,7 @@ namespace HackCheckApps.Logs
                 else //ログファイルが存在しなかったら
                 {
                     //ファイル作成
-                    using (StreamWriter sw = new StreamWriter(logFilePath1, false))
+                    using (StreamWriter sw = new StreamWriter(logFilePath1, true))
                     { }
 
                     lock (_logLock)
@@ -196,8 +195,7 @@ namespace HackCheckApps.Logs
             }
             else //同じフォルダにLogFolder(フォルダ名）のフォルダが存在しなかったら
             {
-                // Only the folder is created here; the file path still points into the current
-                // directory.
+                // Only the folder is created here; the file is made below.
                 Directory.CreateDirectory(LogFolderPath);  //フォルダの作成
 
                 //ログファイルが存在したら
@@ -223,7 +221,7 @@ namespace HackCheckApps.Logs
                 else
                 {
                     //ファイル作成
-                    using (StreamWriter sw = new StreamWriter(logFilePath1, false))
+                    using (StreamWriter sw = new StreamWriter(logFilePath1, true))
                     { }
 
                     lock (_logLock)
@@ -256,7 +254,7 @@ namespace HackCheckApps.Logs
             // Setup that can run any number of times: it creates the folder and an empty log file
             // when they are missing and never changes an existing file.
             string LogFolderPath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "LogFolder");  //LogFolder(フォルダ名）のフォルダの定義
-            string logFilePath1 = Path.Combine(Directory.GetCurrentDirectory(), "LogFolder", "log1.txt");  //ログファイル(受信用）の定義
+            string logFilePath1 = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "LogFolder", "log1.txt");  //ログファイル(受信用）の定義
 
             // foldername(フォルダ名）のフォルダが定義したパスに存在したら
             if (Directory.Exists(LogFolderPath) == true)
@@ -301,7 +299,7 @@ namespace HackCheckApps.Logs
             // Returns the file's text with every line ending in Environment.NewLine, so lines "a"
             // and "b" come back as "a\r\nb\r\n". When the file is missing, an empty one is created
             // and "" is returned.
-            string logFilePath1 = Path.Combine(Directory.GetCurrentDirectory(), "LogFolder", "log1.txt");  // ログファイルのパス
+            string logFilePath1 = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "LogFolder", "log1.txt");  // ログファイルのパス
             string LogFolderPath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "LogFolder"); //LogFolderフォルダの定義
 
             //ログファイル表示文表示用テキスト
