@@ -38,10 +38,10 @@ namespace Renviren
     private MetroFramework.Controls.MetroButton RefreshButton; //LogFormを更新するボタン
     private System.Windows.Forms.RichTextBox LogViewTextBox;
     private MetroFramework.Controls.MetroButton MapButton;
-    private System.Windows.Forms.Label LongiLabel;
-    private System.Windows.Forms.Label LatituLabel;
-    private System.Windows.Forms.TextBox LatitudeTextBox;
+    private System.Windows.Forms.Label LatitudeLabel;
+    private System.Windows.Forms.Label LongitudeLabel;
     private System.Windows.Forms.TextBox LongitudeTextBox;
+    private System.Windows.Forms.TextBox LatitudeTextBox;
     private MetroFramework.Controls.MetroButton LongLatiSetButton;
 
     /// <summary>
@@ -88,12 +88,12 @@ namespace Renviren
         }
 
         /// <summary>
-        /// Longitude is passed before latitude, in that order, to the MapForm constructor.
+        /// Latitude is passed before longitude, in that order, to the MapForm constructor.
         /// </summary>
         private void MapButton_Click(object sender, EventArgs e)
         {
             //mapFormインスタンス化
-            MapForm mapForm1 = new MapForm(Longitude, Latitude);
+            MapForm mapForm1 = new MapForm(Latitude, Longitude);
 
             //mapFormデフォルト表示
             mapForm1.Show();
@@ -139,10 +139,10 @@ namespace Renviren
             this.ExitButton = new MetroFramework.Controls.MetroButton();
             this.RefreshButton = new MetroFramework.Controls.MetroButton();
             this.MapButton = new MetroFramework.Controls.MetroButton();
-            this.LongiLabel = new System.Windows.Forms.Label();
-            this.LatituLabel = new System.Windows.Forms.Label();
-            this.LatitudeTextBox = new System.Windows.Forms.TextBox();
+            this.LatitudeLabel = new System.Windows.Forms.Label();
+            this.LongitudeLabel = new System.Windows.Forms.Label();
             this.LongitudeTextBox = new System.Windows.Forms.TextBox();
+            this.LatitudeTextBox = new System.Windows.Forms.TextBox();
             this.LongLatiSetButton = new MetroFramework.Controls.MetroButton();
             this.SuspendLayout();
             // 
@@ -196,39 +196,39 @@ namespace Renviren
             this.MapButton.UseStyleColors = true;
             this.MapButton.Click += new System.EventHandler(this.MapButton_Click);
             // 
-            // LongiLabel
+            // LatitudeLabel
             // 
-            this.LongiLabel.AutoSize = true;
-            this.LongiLabel.Font = new System.Drawing.Font("MS UI Gothic", 10.8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
-            this.LongiLabel.Location = new System.Drawing.Point(304, 663);
-            this.LongiLabel.Name = "LongiLabel";
-            this.LongiLabel.Size = new System.Drawing.Size(44, 18);
-            this.LongiLabel.TabIndex = 12;
-            this.LongiLabel.Text = "緯度";
+            this.LatitudeLabel.AutoSize = true;
+            this.LatitudeLabel.Font = new System.Drawing.Font("MS UI Gothic", 10.8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
+            this.LatitudeLabel.Location = new System.Drawing.Point(304, 663);
+            this.LatitudeLabel.Name = "LatitudeLabel";
+            this.LatitudeLabel.Size = new System.Drawing.Size(44, 18);
+            this.LatitudeLabel.TabIndex = 12;
+            this.LatitudeLabel.Text = "緯度";
             // 
-            // LatituLabel
+            // LongitudeLabel
             // 
-            this.LatituLabel.AutoSize = true;
-            this.LatituLabel.Font = new System.Drawing.Font("MS UI Gothic", 10.8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
-            this.LatituLabel.Location = new System.Drawing.Point(463, 663);
-            this.LatituLabel.Name = "LatituLabel";
-            this.LatituLabel.Size = new System.Drawing.Size(44, 18);
-            this.LatituLabel.TabIndex = 13;
-            this.LatituLabel.Text = "経度";
-            // 
-            // LatitudeTextBox
-            // 
-            this.LatitudeTextBox.Location = new System.Drawing.Point(433, 701);
-            this.LatitudeTextBox.Name = "LatitudeTextBox";
-            this.LatitudeTextBox.Size = new System.Drawing.Size(100, 22);
-            this.LatitudeTextBox.TabIndex = 14;
+            this.LongitudeLabel.AutoSize = true;
+            this.LongitudeLabel.Font = new System.Drawing.Font("MS UI Gothic", 10.8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
+            this.LongitudeLabel.Location = new System.Drawing.Point(463, 663);
+            this.LongitudeLabel.Name = "LongitudeLabel";
+            this.LongitudeLabel.Size = new System.Drawing.Size(44, 18);
+            this.LongitudeLabel.TabIndex = 13;
+            this.LongitudeLabel.Text = "経度";
             // 
             // LongitudeTextBox
             // 
-            this.LongitudeTextBox.Location = new System.Drawing.Point(274, 701);
+            this.LongitudeTextBox.Location = new System.Drawing.Point(433, 701);
             this.LongitudeTextBox.Name = "LongitudeTextBox";
             this.LongitudeTextBox.Size = new System.Drawing.Size(100, 22);
-            this.LongitudeTextBox.TabIndex = 15;
+            this.LongitudeTextBox.TabIndex = 14;
+            // 
+            // LatitudeTextBox
+            // 
+            this.LatitudeTextBox.Location = new System.Drawing.Point(274, 701);
+            this.LatitudeTextBox.Name = "LatitudeTextBox";
+            this.LatitudeTextBox.Size = new System.Drawing.Size(100, 22);
+            this.LatitudeTextBox.TabIndex = 15;
             // 
             // LongLatiSetButton
             // 
@@ -250,10 +250,10 @@ namespace Renviren
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(1332, 753);
             this.Controls.Add(this.LongLatiSetButton);
-            this.Controls.Add(this.LongitudeTextBox);
             this.Controls.Add(this.LatitudeTextBox);
-            this.Controls.Add(this.LatituLabel);
-            this.Controls.Add(this.LongiLabel);
+            this.Controls.Add(this.LongitudeTextBox);
+            this.Controls.Add(this.LongitudeLabel);
+            this.Controls.Add(this.LatitudeLabel);
             this.Controls.Add(this.MapButton);
             this.Controls.Add(this.RefreshButton);
             this.Controls.Add(this.ExitButton);

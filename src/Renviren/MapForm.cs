@@ -14,11 +14,9 @@ namespace Renviren
         private double Latitude;
 
         /// <summary>
-        /// MainForm passes (Latitude, Longitude), so _longitude receives the latitude.
-        /// VisibleButton_Click swaps them back, and the marker lands on the looked-up point.
-        /// Changing either order alone swaps the coordinates.
+        /// MainForm and LogForm both pass (Latitude, Longitude).
         /// </summary>
-        public MapForm(double _longitude, double _latitude)
+        public MapForm(double _latitude, double _longitude)
         {
             InitializeComponent();
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
@@ -32,7 +30,7 @@ namespace Renviren
         /// Centers the map with integer division. For example, (1332 - 894) / 2 = 219. The all-side
         /// Anchor also stretches the map on resize.
         /// </summary>
-        private void Form1_Resize(object sender, EventArgs e)
+        private void MapForm_Resize(object sender, EventArgs e)
         {
             if (gmap != null)
             {
@@ -49,7 +47,7 @@ namespace Renviren
 
         private void VisibleButton_Click(object sender, EventArgs e)
         {
-            MapMethods.InitializeMap(gmap, Longitude, Latitude);
+            MapMethods.InitializeMap(gmap, Latitude, Longitude);
         }
 
         /// <summary>
@@ -57,7 +55,7 @@ namespace Renviren
         /// </summary>
         private void MapForm_Load(object sender, EventArgs e)
         {
-            Form1_Resize(null, null);
+            MapForm_Resize(null, null);
         }
     }
 }
