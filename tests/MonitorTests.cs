@@ -145,8 +145,8 @@ namespace Renviren.Tests
         public void A_TCP_packet_is_flagged_by_a_prefix_at_the_start_or_a_listed_destination_port(string src, string dst, int port, bool flagged)
         {
             var form = Arrive(new TcpPacket(40000, (ushort)port), src, dst);
-            Assert.Equal(flagged, (bool)Ui.Field(form, "flg7") && (bool)Ui.Field(form, "flg8"));
-            Assert.Equal(flagged, (bool)Ui.Field(form, "flg6"));
+            Assert.Equal(flagged, (bool)Ui.Field(form, "flgSrcAlert") && (bool)Ui.Field(form, "flgDstAlert"));
+            Assert.Equal(flagged, (bool)Ui.Field(form, "flgAlert"));
             Assert.Equal(flagged, ((string)Ui.Field(form, "logmessage")).StartsWith($"[警告] 不審な通信検出: {src} → {dst}:{port}"));
         }
 
@@ -154,7 +154,7 @@ namespace Renviren.Tests
         public void A_UDP_packet_is_ignored()
         {
             var form = Arrive(new UdpPacket(40000, 4444), "185.1.2.3", "10.0.0.2");
-            Assert.False((bool)Ui.Field(form, "flg6") || (bool)Ui.Field(form, "flg7") || (bool)Ui.Field(form, "flg8"));
+            Assert.False((bool)Ui.Field(form, "flgAlert") || (bool)Ui.Field(form, "flgSrcAlert") || (bool)Ui.Field(form, "flgDstAlert"));
         }
 
         [Fact]
@@ -162,7 +162,7 @@ namespace Renviren.Tests
         {
             var form = Arrive(new TcpPacket(40000, 4444), "10.0.0.1", "10.0.0.2", monitoring: true);
             Arrive(new TcpPacket(40000, 80), "10.0.0.3", "10.0.0.4", form);
-            Assert.True((bool)Ui.Field(form, "flg6") && (bool)Ui.Field(form, "flg7") && (bool)Ui.Field(form, "flg8"));
+            Assert.True((bool)Ui.Field(form, "flgAlert") && (bool)Ui.Field(form, "flgSrcAlert") && (bool)Ui.Field(form, "flgDstAlert"));
             Assert.Equal("10.0.0.1", Ui.Field(form, "srcIp"));
             Assert.StartsWith("[警告] 不審な通信検出: 10.0.0.1 → 10.0.0.2:4444", (string)Ui.Field(form, "logmessage"));
         }
@@ -195,7 +195,7 @@ namespace Renviren.Tests
             {
                 form = (MainForm)FormatterServices.GetUninitializedObject(typeof(MainForm));
                 GC.SuppressFinalize(form);
-                typeof(MainForm).GetField("flg1", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, monitoring);
+                typeof(MainForm).GetField("flgMonitoring", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, monitoring);
             }
             var method = typeof(MainForm).GetMethod("OnPacketArrival", BindingFlags.NonPublic | BindingFlags.Instance);
             var handler = (PacketArrivalEventHandler)Delegate.CreateDelegate(typeof(PacketArrivalEventHandler), form, method);

@@ -26,7 +26,7 @@ namespace Renviren
     //変数及び定数の定義（Form定義）
     private readonly System.ComponentModel.IContainer components = null;
     private string text1 = ""; //ログ文格納用文字列
-    private bool _flg1; //送受信側かを表すフラグ
+    private bool _flgReceive; //送受信側かを表すフラグ
     /// <summary>
     /// Both coordinates stay 0 until the set button is pressed, so the map opens at 0,0 before
     /// that.
@@ -47,8 +47,8 @@ namespace Renviren
     /// <summary>
     /// ログ表示画面Form初期化処理（再定義）
     /// </summary>
-    /// <param name="flg1">送受信側かを判別するフラグ</param>
-    public LogForm(bool flg1)
+    /// <param name="flgReceive">送受信側かを判別するフラグ</param>
+    public LogForm(bool flgReceive)
         {
             InitializeComponent();
             this.StartPosition = FormStartPosition.CenterScreen;  //起動位置を固定
@@ -58,7 +58,7 @@ namespace Renviren
 
             // Only true makes the refresh button load the file, because LogFormWrite ignores
             // false.
-            _flg1 = flg1;  //送受信状態を判別するフラグを表す変数( true:受信側 / false:送信側）
+            _flgReceive = flgReceive;  //送受信状態を判別するフラグを表す変数( true:受信側 / false:送信側）
 
         }
 
@@ -80,10 +80,10 @@ namespace Renviren
         private void RefreshButton_Click(System.Object sender, System.EventArgs e)
         {
             //ログ表示画面Formの再インスタンス
-            LogForm logForm1 = new LogForm(_flg1);
+            LogForm logForm1 = new LogForm(_flgReceive);
 
             //ログフォルダ&ログファイルの存在チェック&更新ロジック呼び起こし
-            LogMethods.LogFormWrite(_flg1,LogViewTextBox,logForm1);
+            LogMethods.LogFormWrite(_flgReceive,LogViewTextBox,logForm1);
 
         }
 

@@ -12,12 +12,12 @@ namespace Renviren
 {
     public partial class MainForm : MetroFramework.Forms.MetroForm
     {
-        private bool flg1 = false;
-        private bool flg2 = false;
+        private bool flgMonitoring = false;
+        private bool flgReceive = false;
         private bool flg5 = false;
-        private bool flg6 = false;
-        private bool flg7 = false;
-        private bool flg8 = false;
+        private bool flgAlert = false;
+        private bool flgSrcAlert = false;
+        private bool flgDstAlert = false;
         private int count = 0;
         private int dstPort = 0;
         private double Latitude;
@@ -70,7 +70,7 @@ namespace Renviren
         }
         /// <summary>
         /// Runs on the SharpPcap capture thread, not the UI thread. It hands results to DoWork only
-        /// through the shared fields and flg6, flg7 and flg8.
+        /// through the shared fields and flgAlert, flgSrcAlert and flgDstAlert.
         /// </summary>
         private void OnPacketArrival(object sender, PacketCapture e)
         {
@@ -84,15 +84,15 @@ namespace Renviren
 
             // While monitoring runs, a packet that arrives with an alert still pending is skipped,
             // so the fields the worker reads stay those of the alert it shows.
-            if (flg1 && (flg6 || flg7 || flg8))
+            if (flgMonitoring && (flgAlert || flgSrcAlert || flgDstAlert))
             {
                 return;
             }
-            bool flgA = false;
-            flg6 = false;
+            bool flgSuspicious = false;
+            flgAlert = false;
             logmessage = "";
-            flg7 = false;
-            flg8 = false;
+            flgSrcAlert = false;
+            flgDstAlert = false;
 
             if(ipPacket != null && tcpPacket != null)
             {
@@ -122,24 +122,24 @@ namespace Renviren
                 {
                     if (Regex.IsMatch(dstIp, pattern) || Regex.IsMatch(srcIp, pattern))
                     {
-                        flgA = true;
+                        flgSuspicious = true;
                         break;
                     }
                 }
                 if(suspiciousPorts.Contains(dstPort))
                 {
-                    flgA = true;
+                    flgSuspicious = true;
                 }
-                // flg6 is set only after logmessage is fully built, because the worker reads
-                // logmessage as soon as it sees flg6.
-                if (flgA)
+                // flgAlert is set only after logmessage is fully built, because the worker reads
+                // logmessage as soon as it sees flgAlert.
+                if (flgSuspicious)
                 {
-                    flg7 = true;
-                    flg8 = true;
+                    flgSrcAlert = true;
+                    flgDstAlert = true;
                     ipportinfo = $"[警告] 不審な通信検出: {srcIp} → {dstIp}:{dstPort}";
                     geoallinfo = RealTimeCheck.ShowGeoInfo(dstIp);
                     logmessage = ipportinfo + geoallinfo;
-                    flg6 = true;
+                    flgAlert = true;
                 }
             }
         }
@@ -156,16 +156,17 @@ namespace Renviren
 
         private void FinishButton_Click(object sender, EventArgs e)
         {           
-            flg1 = false;
+            flgMonitoring = false;
             Environment.Exit(0);
         }
 
         /// <summary>
-        /// CancelAsync only sets CancellationPending. The DoWork loop ends when flg1 becomes false.
+        /// CancelAsync only sets CancellationPending. The DoWork loop ends when flgMonitoring becomes
+        /// false.
         /// </summary>
         private void RealTimeCheckStopButton_Click(object sender, EventArgs e)
         {
-            flg1 = false;
+            flgMonitoring = false;
             if (MainFormBackgroundWorker.IsBusy)
             {
                 MainFormBackgroundWorker.CancelAsync();
@@ -174,15 +175,15 @@ namespace Renviren
 
         private void LogCheckButton_Click(object sender, EventArgs e)
         {
-            flg1 = false;
+            flgMonitoring = false;
             if (MainFormBackgroundWorker.IsBusy)
             {
                 MainFormBackgroundWorker.CancelAsync();
                 MetroFramework.MetroMessageBox.Show(this, "監視がキャンセルしました", "キャンセル", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
-            flg2 = true;
-            // flg2 is always true when it reaches LogForm.
-            LogForm logForm = new LogForm(flg2);
+            flgReceive = true;
+            // flgReceive is always true when it reaches LogForm.
+            LogForm logForm = new LogForm(flgReceive);
             logForm.Show();
         }
 
@@ -204,55 +205,55 @@ namespace Renviren
             {
                 MainFormBackgroundWorker.RunWorkerAsync();
             }
-            flg1 = true;            
+            flgMonitoring = true;            
         }
 
         /// <summary>
-        /// Runs on a thread pool thread and loops while flg1 is true. Each message box is shown on
-        /// the UI thread and blocks the loop until it is closed, and each flag is cleared after its
-        /// alert.
+        /// Runs on a thread pool thread and loops while flgMonitoring is true. Each message box is
+        /// shown on the UI thread and blocks the loop until it is closed, and each flag is cleared
+        /// after its alert.
         /// </summary>
         private void MainFormBackgroundWorker_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
             Invoke((Action)(() => MetroFramework.MetroMessageBox.Show(this, "監視開始", "開始", MessageBoxButtons.OK, MessageBoxIcon.Information)));
-            if (flg1)
+            if (flgMonitoring)
             {
-                while (flg1)
+                while (flgMonitoring)
                 {   
-                    if (flg7)
+                    if (flgSrcAlert)
                     {
                         logmessage3 = "[警告] 不審な通信検出:" + srcIp;
                         geoallinfo2 = RealTimeCheck.ShowGeoInfo(srcIp);
                         allinfo2 = logmessage3 + geoallinfo2;
                         LogMethods.LogWrite(allinfo2);
                         Invoke((Action)(() => MetroFramework.MetroMessageBox.Show(this, allinfo2, "警告", MessageBoxButtons.OK, MessageBoxIcon.Information)));
-                        flg7 = false;
+                        flgSrcAlert = false;
                     }
-                    if (flg8)
+                    if (flgDstAlert)
                     {
                         logmessage3 = "[警告] 不審な通信検出:" + dstIp;
                         geoallinfo2 = RealTimeCheck.ShowGeoInfo(dstIp);
                         allinfo2 = logmessage3 + geoallinfo2;
                         LogMethods.LogWrite(allinfo2);
                         Invoke((Action)(() => MetroFramework.MetroMessageBox.Show(this, allinfo2, "警告", MessageBoxButtons.OK, MessageBoxIcon.Information)));
-                        flg8 = false;
+                        flgDstAlert = false;
                     }
-                    if (flg6)
+                    if (flgAlert)
                     {
                         LogMethods.LogWrite(logmessage);
                         Invoke((Action)(() => MetroFramework.MetroMessageBox.Show(this, logmessage, "警告", MessageBoxButtons.OK, MessageBoxIcon.Information)));
                         logmessage = "";
-                        flg6 = false;
+                        flgAlert = false;
                     }
-                    if (flg1 == false)
+                    if (flgMonitoring == false)
                     {
                         break;
                     }
 
                 }
             }
-            // e.Cancel is set only when CancelAsync was requested. A stop through flg1 alone
-            // completes without the cancel message.
+            // e.Cancel is set only when CancelAsync was requested. A stop through flgMonitoring
+            // alone completes without the cancel message.
             if (MainFormBackgroundWorker.CancellationPending)
             {
                 e.Cancel = true;

@@ -40,11 +40,11 @@ namespace HackCheckApps.Logs
         /// <param name=>_flg">送受信状態を判別するフラグ</param>
         /// <param name=>textBox">RichTextBox</param>
         /// <param name=>form">Logformフォーム</param>
-        public static void LogFormWrite(bool _flg1,RichTextBox textBox,Form form)
+        public static void LogFormWrite(bool _flgReceive,RichTextBox textBox,Form form)
         {
             // Only a true flag does anything; false leaves both the text box and the file
             // untouched.
-            if (_flg1 == true) //受信側の場合
+            if (_flgReceive == true) //受信側の場合
             {
                 string logFilePath1 = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "LogFolder", "log1.txt");  // ログファイルのパス
                 // The folder and the file both lie beside the executable, whatever the current
