@@ -139,9 +139,6 @@ namespace HackCheckApps.Logs
             // The same paths beside the executable as in LogFormWrite.
             string logFilePath1 = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "LogFolder", "log1.txt");  //ログファイル(受信用）の定義
 
-            // 改行コードを取得
-            string newLine = Environment.NewLine;
-
             // foldername(フォルダ名）のフォルダが定義したパスに存在したら
             if (Directory.Exists(LogFolderPath) == true)
             {
@@ -303,7 +300,6 @@ namespace HackCheckApps.Logs
             string LogFolderPath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "LogFolder"); //LogFolderフォルダの定義
 
             //ログファイル表示文表示用テキスト
-            string text = "";
             string text1 = "";
 
             string newLine = Environment.NewLine; //改行コード取得

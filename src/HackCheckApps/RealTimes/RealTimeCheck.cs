@@ -55,9 +55,9 @@ namespace HackCheckApps.RealTimes
         ///  ローカルTCP,UDPポート一覧表示メソッド
         /// </summary> 
         /// <param name="TCPPortIP">TCPポートIP一覧</param>
-        /// <param name="UDPPortIP">UPDポートIP一覧</param>
+        /// <param name="UDPPortIP">UDPポートIP一覧</param>
         /// <param name="TCPPort">TCPポート一覧</param>
-        /// <param name="UDPPort">UPDポート一覧</param>
+        /// <param name="UDPPort">UDPポート一覧</param>
         /// <returns>true(成功) / false(失敗)</returns>
         public static bool GetLocalIPandPort(ref List<string> TCPPortIP, ref List<string> UDPPortIP, ref List<string> TCPPort, ref List<string> UDPPort)
         {
@@ -96,7 +96,6 @@ namespace HackCheckApps.RealTimes
         /// <returns></returns>
         public static string ShowGeoInfo(string ip)
         {
-            string ipAddress = ip;
             string text1 = "";
             // This relative path resolves against the current directory, not the executable's
             // folder.
@@ -110,10 +109,10 @@ namespace HackCheckApps.RealTimes
 
                     // City throws for a malformed address and for one the database does not hold,
                     // private ranges included; the catch below turns both into an empty result.
-                    var response = reader.City(ipAddress);
+                    var response = reader.City(ip);
 
                     //IPアドレス取得
-                    Console.WriteLine("IP: " + ipAddress);
+                    Console.WriteLine("IP: " + ip);
 
                     // 国情報取得
                     Console.WriteLine("国: " + response.Country.Name + " (" + response.Country.IsoCode + ")");
@@ -130,8 +129,8 @@ namespace HackCheckApps.RealTimes
                     // 経度取得
                     Console.WriteLine(string.Format("経度: {0}", response.Location.Longitude));
 
-                    //GeoLiite2文字列をテキストに渡す
-                    text1 = ("IP: " + ipAddress + "国: " + response.Country.Name + " (" + response.Country.IsoCode + ")" + "都道府県/地域: " + response.MostSpecificSubdivision.Name + "市区町村: " + response.City.Name + string.Format("緯度: {0}", response.Location.Latitude) + string.Format("経度: {0}", response.Location.Longitude));
+                    //GeoLite2文字列をテキストに渡す
+                    text1 = ("IP: " + ip + "国: " + response.Country.Name + " (" + response.Country.IsoCode + ")" + "都道府県/地域: " + response.MostSpecificSubdivision.Name + "市区町村: " + response.City.Name + string.Format("緯度: {0}", response.Location.Latitude) + string.Format("経度: {0}", response.Location.Longitude));
 
                 }
             }
@@ -156,7 +155,6 @@ namespace HackCheckApps.RealTimes
         /// <returns></returns>
         public static void GetLatitudeandLongitude(string ip, ref double Latitude, ref double Longitude)
         {
-            string ipAddress = ip;
             string dbFilePath = "GeoLite2-City.mmdb";  // ダウンロードしたデータベースファイルのパス
 
             try
@@ -164,7 +162,7 @@ namespace HackCheckApps.RealTimes
                 using (var reader = new DatabaseReader(dbFilePath))
                 {
 
-                    var response = reader.City(ipAddress);
+                    var response = reader.City(ip);
 
                     //緯度,経度を変数に渡す
                     Latitude = double.Parse(response.Location.Latitude.ToString());

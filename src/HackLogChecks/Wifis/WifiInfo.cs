@@ -51,24 +51,21 @@ namespace HackLogChecks.Wifis
                 //利用可能なネットワークの走査
                 foreach (Wlan.WlanAvailableNetwork network in wlanIface.GetAvailableNetworkList(0))
                 {
-                    //WlanAvailableNetwork構造体の内容取得
-                    Wlan.WlanAvailableNetwork info = network;
-
                     //SSID,認証方式,暗号化方式,信号強度の取得
-                    string ssid = Encoding.UTF8.GetString(info.dot11Ssid.SSID).Trim((char)0);
-                    string authAlgorith = info.dot11DefaultAuthAlgorithm.ToString();
-                    string chiperAlgorithm = info.dot11DefaultCipherAlgorithm.ToString();
+                    string ssid = Encoding.UTF8.GetString(network.dot11Ssid.SSID).Trim((char)0);
+                    string authAlgorithm = network.dot11DefaultAuthAlgorithm.ToString();
+                    string cipherAlgorithm = network.dot11DefaultCipherAlgorithm.ToString();
                     // Signal quality is the percentage the Native Wifi API reports, from 0 to 100.
-                    string signalQuali = info.wlanSignalQuality.ToString();
+                    string signalQuality = network.wlanSignalQuality.ToString();
 
                     //SSID,認証方式,暗号化方式,信号強度を取得してコンソール画面に表示
                     Console.WriteLine("SSID: " + ssid);                //SSID
-                    Console.WriteLine("認証方式: " + authAlgorith);      //認証方式
-                    Console.WriteLine("暗号化方式: " + chiperAlgorithm);   //暗号化方式
-                    Console.WriteLine("信号強度:" + signalQuali);      //信号強度
+                    Console.WriteLine("認証方式: " + authAlgorithm);      //認証方式
+                    Console.WriteLine("暗号化方式: " + cipherAlgorithm);   //暗号化方式
+                    Console.WriteLine("信号強度:" + signalQuality);      //信号強度
 
                     //Wi-Fi情報文字列をテキストに渡す
-                    text1 += ("SSID: " + ssid + "認証方式: " + authAlgorith + "暗号化方式: " + chiperAlgorithm + "信号強度:" + signalQuali + Environment.NewLine);
+                    text1 += ("SSID: " + ssid + "認証方式: " + authAlgorithm + "暗号化方式: " + cipherAlgorithm + "信号強度:" + signalQuality + Environment.NewLine);
 
                 }
 
